@@ -63,7 +63,7 @@ namespace UnityEngine {
 			Vector3 f = direction.normalized;
 			return new Vector3(Degrees(Math.Asin(Math.Clamp(-f.y, -1, 1))), Degrees(Math.Atan2(f.x, f.z)), Degrees(roll));
 		}
-		static float Degrees (double radians) => (float)((radians * 180 / Math.PI + 360) % 360);
+		static float Degrees (double radians) => (float)((Math.Round(radians * 180 / Math.PI, 4) + 360) % 360);
 
 		internal Vector3 eulerAngles => Angles(this * Vector3.forward, Math.Atan2((this * Vector3.right).y, (this * Vector3.up).y));
 
