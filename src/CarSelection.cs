@@ -53,8 +53,8 @@ public class CarSelection : MonoBehaviour {
 		
 		TotalCoin.text = totalCoins+"";
 		// These lookups need objects named exactly "Next" and "Prev" in the scene.
-		carButton1 = GameObject.Find("Next").GetComponent<UnityEngine.UI.Button>();
-		carButton2 = GameObject.Find("Prev").GetComponent<UnityEngine.UI.Button>();
+		carButton1 = GameObject.Find("Prev").GetComponent<UnityEngine.UI.Button>();
+		carButton2 = GameObject.Find("Next").GetComponent<UnityEngine.UI.Button>();
 
 		carNumber = 1;
 		checkLockIcon ();
