@@ -19,7 +19,7 @@ public static class Program {
 		PlayerPrefs.SetInt("LevelCompleted", 1);
 		Scenes.Load("Vehicleselect");
 		Run(1);
-		CarSelection car = (CarSelection)Object.FindObjectOfType(typeof(CarSelection));
+		CarSelection car = Find<CarSelection>();
 		Show(car);
 		Click("Next", car.right_bttn);
 		Show(car);
@@ -28,12 +28,12 @@ public static class Program {
 		Click("Drive", car.Drive_bttn);
 		System.Console.WriteLine("driving car " + PlayerPrefs.GetInt("car"));
 
-		LevelSelection levels = (LevelSelection)Object.FindObjectOfType(typeof(LevelSelection));
+		LevelSelection levels = Find<LevelSelection>();
 		Click("2_Level", () => levels.bttnDown(new BaseEventData { selectedObject = GameObject.Find("2_Level") }));
 		System.Console.WriteLine("level " + PlayerPrefs.GetInt("CurrentLevel"));
 
 		// At the apple, the wall, then the figure.
-		Text score = ((ScreenPanel)Object.FindObjectOfType(typeof(ScreenPanel))).RuningGameState[0];
+		Text score = Find<ScreenPanel>().RuningGameState[0];
 		foreach (int turns in new[] { 0, 5, 5 }) {
 			GameObject arrow = Shoot(turns);
 			Run(60);
@@ -91,6 +91,8 @@ public static class Program {
 		}
 	}
 
+	public static T Find<T> () where T : Object => (T)Object.FindObjectOfType(typeof(T));
+
 	public static void Finger (TouchPhase phase, float x = 0, float y = 0) {
 		Input.touches = new[] { new Touch { phase = phase, position = new Vector2(x, y) } };
 		Run(1);
@@ -105,6 +107,6 @@ public static class Program {
 		Finger(TouchPhase.Began);
 		for (int i = 0; i < turns; i++) Finger(TouchPhase.Moved, Screen.width);
 		Finger(TouchPhase.Ended);
-		return ((ScreenPanel)Object.FindObjectOfType(typeof(ScreenPanel))).currentarrow;
+		return Find<ScreenPanel>().currentarrow;
 	}
 }

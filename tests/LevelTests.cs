@@ -1,5 +1,6 @@
 using UnityEngine;
 using Xunit;
+using static Program;
 
 public class LevelTests : World {
 

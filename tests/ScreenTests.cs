@@ -3,6 +3,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
+using static Program;
 
 public class ScreenTests : World {
 

@@ -20,7 +20,5 @@ public abstract class World {
 		Program.Run(1);
 	}
 
-	protected static T Find<T> () where T : Object => (T)Object.FindObjectOfType(typeof(T));
-
 	protected static void Near (Vector3 expected, Vector3 actual) => Assert.True((expected - actual).magnitude < 1e-3f, expected + " != " + actual);
 }
