@@ -93,15 +93,21 @@ public static class Program {
 
 	public static T Find<T> () where T : Object => (T)Object.FindObjectOfType(typeof(T));
 
+	static Vector2 finger;
+
+	/// <summary>
+	/// A finger that touches down at the screen's centre, or moves by x and y pixels, for a frame.
+	/// </summary>
 	public static void Finger (TouchPhase phase, float x = 0, float y = 0) {
-		Input.touches = new[] { new Touch { phase = phase, position = new Vector2(x, y) } };
+		finger = phase == TouchPhase.Began ? new Vector2(Screen.width / 2, Screen.height / 2) : new Vector2(finger.x + x, finger.y + y);
+		Input.touches = new[] { new Touch { phase = phase, position = finger, deltaPosition = new Vector2(x, y) } };
 		Run(1);
 		Input.touches = new Touch[0];
 	}
 
 	/// <summary>
-	/// Draws the bow, turns it right for the given frames with a finger at the screen's right edge,
-	/// and releases it. Returns the arrow shot.
+	/// Draws the bow, turns it right for the given frames with a finger that moves a screen's width
+	/// each frame, and releases it. Returns the arrow shot.
 	/// </summary>
 	public static GameObject Shoot (int turns) {
 		Finger(TouchPhase.Began);

@@ -63,8 +63,8 @@ public class rotate : MonoBehaviour {
 		{
 			if(Input.GetTouch(0).phase == TouchPhase.Moved && state.aim == true)
 			{
-				// Get finger position in viewport space
-				Vector3 touchDeltaPosition = MainCamera.ScreenToViewportPoint(Input.GetTouch(0).position);
+				// Get finger movement since the last frame in viewport space
+				Vector3 touchDeltaPosition = MainCamera.ScreenToViewportPoint(Input.GetTouch(0).deltaPosition);
 				
 				rotationZ += touchDeltaPosition.x * turnSpeed;
 				rotationZ = Mathf.Clamp(rotationZ, -45f, 45f);

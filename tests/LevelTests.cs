@@ -15,6 +15,8 @@ public class LevelTests : World {
 		Assert.True(Game.aim);
 		Program.Finger(TouchPhase.Moved, Screen.width / 2, Screen.height / 4);
 		Near(new Vector3(359, 2, 0), bow.eulerAngles);
+		Program.Finger(TouchPhase.Moved, -Screen.width / 4, Screen.height / 4);
+		Near(new Vector3(358, 1, 0), bow.eulerAngles);
 
 		Program.Finger(TouchPhase.Ended);
 		Assert.False(Game.aim);
