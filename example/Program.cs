@@ -93,14 +93,11 @@ public static class Program {
 
 	public static T Find<T> () where T : Object => (T)Object.FindObjectOfType(typeof(T));
 
-	static Vector2 finger;
-
 	/// <summary>
-	/// A finger that touches down at the screen's centre, or moves by x and y pixels, for a frame.
+	/// A finger on the screen for a frame, moving by x and y pixels.
 	/// </summary>
 	public static void Finger (TouchPhase phase, float x = 0, float y = 0) {
-		finger = phase == TouchPhase.Began ? new Vector2(Screen.width / 2, Screen.height / 2) : new Vector2(finger.x + x, finger.y + y);
-		Input.touches = new[] { new Touch { phase = phase, position = finger, deltaPosition = new Vector2(x, y) } };
+		Input.touches = new[] { new Touch { phase = phase, deltaPosition = new Vector2(x, y) } };
 		Run(1);
 		Input.touches = new Touch[0];
 	}

@@ -38,7 +38,7 @@ namespace UnityEngine {
 
 	public struct Touch {
 		public TouchPhase phase;
-		public Vector2 position, deltaPosition;
+		public Vector2 deltaPosition;
 	}
 	public enum TouchPhase { Began, Moved, Ended }
 	public enum KeyCode { None, Escape }
