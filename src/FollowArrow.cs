@@ -5,7 +5,7 @@ public class FollowArrow : MonoBehaviour {
 	public bool follow;
 	public GameObject targetArrow;
 
-	private int tempNumner;
+	private int arrowFrames;
 
 	// Use this for initialization
 	void Start () {
@@ -18,16 +18,16 @@ public class FollowArrow : MonoBehaviour {
 	/// </summary>
 	void LateUpdate () {
 
-		tempNumner += 1;
+		arrowFrames += 1;
 
-		if (targetArrow != null && tempNumner > 3){
+		if (targetArrow != null && arrowFrames > 3){
 			// An easing factor of deltaTime times 5 closes about 8% of the gap per frame at 60
 			// fps.
 			transform.position = Vector3.Lerp(transform.position, targetArrow.transform.position, Time.deltaTime * 5);
 		}
 
 		if (targetArrow == null){
-			tempNumner = 0;
+			arrowFrames = 0;
 		}
 	}
 }
