@@ -22,15 +22,15 @@ public class Arrow : MonoBehaviour {
 		this.initialVelocity = transform.forward * MuzzleVelocity;
 		// The Rigidbody is added at runtime, so the prefab must not already carry one, or
 		// AddComponent returns null and the velocity is never set.
-		Rigidbody rif = this.gameObject.AddComponent<Rigidbody>();
-		rif.useGravity = false;
-		rif.velocity = this.initialVelocity;
+		Rigidbody body = this.gameObject.AddComponent<Rigidbody>();
+		body.useGravity = false;
+		body.velocity = this.initialVelocity;
 
 		// point the rigidbody in the right direction
 		this.transform.forward = this.initialVelocity.normalized;
 	}
 
-	void FixedUdate () {
+	void FixedUpdate () {
 	}
 
 	void OnTriggerEnter(Collider other){
@@ -46,7 +46,7 @@ public class Arrow : MonoBehaviour {
 		if (collision.gameObject.tag == "Target_8"){
 			transform.GetChild(0).GetComponent<MeshRenderer>().enabled = false;
 			// A score multiplier of 100 is passed here, so a target named with suffix 3 adds 300.
-			target2(collision.gameObject, collision.contacts[0].point, 100);
+			hitTarget(collision.gameObject, collision.contacts[0].point, 100);
 			Destroy(collision.gameObject, 2);
 			collision.gameObject.GetComponent<MeshRenderer>().enabled = false;
 			collision.gameObject.GetComponent<Collider> ().enabled = false;
@@ -116,7 +116,7 @@ public class Arrow : MonoBehaviour {
 	/// When objPosition is left at its zero default, the arrow stays where it is. A real hit at the
 	/// world origin would also be treated that way.
 	/// </summary>
-	void target2(GameObject hitObj, Vector3 objPosition = new Vector3(), int scoreValue = 1 ){
+	void hitTarget(GameObject hitObj, Vector3 objPosition = new Vector3(), int scoreValue = 1 ){
 
 		// A disabled MeshCollider marks the arrow as already spent, so the hit is not counted
 		// twice.
