@@ -49,7 +49,7 @@ public class CarSelection : MonoBehaviour {
 		// Coins are read once here. Later purchases update this field and the label only through
 		// Buy_bttn.
 		totalCoins = PlayerPrefs.GetInt ("Coin");
-		saveGameData ();
+		loadGameData ();
 		
 		TotalCoin.text = totalCoins+"";
 		// These lookups need objects named exactly "Next" and "Prev" in the scene.
@@ -75,7 +75,7 @@ public class CarSelection : MonoBehaviour {
 	/// Reloads the unlock flags from PlayerPrefs. A value of 1 means owned, and a missing key means
 	/// locked.
 	/// </summary>
-	void saveGameData(){
+	void loadGameData(){
 		int car1 = PlayerPrefs.GetInt("car1");
 		int car2 = PlayerPrefs.GetInt("car2");
 
@@ -209,7 +209,7 @@ public class CarSelection : MonoBehaviour {
 
 		car_.overrideSprite = car [carNumber - 1];
 		storePanel.SetActive(false);
-		saveGameData ();
+		loadGameData ();
 		// Lock Icon
 		if(iconOnOff[carNumber] == 1){
 			lockIcon[0].enabled = false; // Lock Icon
