@@ -12,9 +12,9 @@ public class LevelSelection : MonoBehaviour {
 	public static int LevelCompleted;
 	public  UnityEngine.UI.Image btnContainer;
 	
-	private int LevelNumber;
+	private int pageNumber;
 	private int player_name;
-	private int btnLength;
+	private int lastUnlocked;
 	private int bttnCount;
 	public AudioSource click;
 	
@@ -23,8 +23,8 @@ public class LevelSelection : MonoBehaviour {
 						AudioListener.pause = false;
 				}
 
-		btnLength = PlayerPrefs.GetInt ("LevelCompleted");
-		Debug.Log (btnLength);
+		lastUnlocked = PlayerPrefs.GetInt ("LevelCompleted");
+		Debug.Log (lastUnlocked);
 		gameObject.GetComponent<AudioSource> ().volume = PlayerPrefs.GetFloat ("VolumeLevel");
 		gameObject.GetComponent<AudioSource> ().enabled = true;
 		// Each button must have a text child at index 0, a star group at index 1 holding one image
@@ -39,7 +39,7 @@ public class LevelSelection : MonoBehaviour {
 			if(i>=10){
 				btnContainer.gameObject.transform.GetChild(i).gameObject.SetActive(false);
 			}
-			if(btnLength>=i){
+			if(lastUnlocked>=i){
 				btnContainer.gameObject.transform.GetChild(i).GetComponent<UnityEngine.UI.Button>().interactable = true;
 			}
 			//Medal logo
@@ -54,12 +54,12 @@ public class LevelSelection : MonoBehaviour {
 		}
 	}
 
-	void levelBttn(int level){
+	void levelBttn(int page){
 		for(int i=0;i<btnContainer.gameObject.transform.childCount;i++){
 			btnContainer.gameObject.transform.GetChild(i).gameObject.SetActive(false);
-			if(level == 1 && i<10){
+			if(page == 1 && i<10){
 				btnContainer.gameObject.transform.GetChild(i).gameObject.SetActive(true);
-			} else if(level == 2 && i>=10){
+			} else if(page == 2 && i>=10){
 				btnContainer.gameObject.transform.GetChild(i).gameObject.SetActive(true);
 			}
 		}
@@ -72,24 +72,24 @@ public class LevelSelection : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// LevelNumber is the page index, from 0 to 1.
+	/// pageNumber is the page index, from 0 to 1.
 	/// </summary>
 	public void left_bttn(){
-		if(LevelNumber<=0){
+		if(pageNumber<=0){
 			return;
 		} else {
 			click.Play();
-			LevelNumber --;
+			pageNumber --;
 			levelBttn(1);
 		}
 	}  
 	
 	public void right_bttn(){
-		if(LevelNumber>=1){
+		if(pageNumber>=1){
 			return;
 		} else {
 			click.Play();
-			LevelNumber ++;
+			pageNumber ++;
 			levelBttn(2);
 		}
 	}
@@ -103,8 +103,8 @@ public class LevelSelection : MonoBehaviour {
 		// That number is stored as CurrentLevel, and every level loads the scene "Level1".
 		string id = eventData.selectedObject.name;
 		string[] split = id.Split('_');
-			int levelCount = int.Parse(split[0]);
-		PlayerPrefs.SetInt ("CurrentLevel", levelCount);
+			int currentLevel = int.Parse(split[0]);
+		PlayerPrefs.SetInt ("CurrentLevel", currentLevel);
 		Application.LoadLevel ("Level1");
 	}
 
