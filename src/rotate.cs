@@ -14,8 +14,8 @@ public class rotate : MonoBehaviour {
 	private bool isRotating;	// Is the camera being rotated?
 	private bool isZooming;		// Is the camera zooming?
 	private bool rotationLimit;
-	private float rotationZ;
 	private float rotationY;
+	private float rotationX;
 	private gamecontroller state;
 	
 	
@@ -25,15 +25,15 @@ public class rotate : MonoBehaviour {
 		// Touch aim only applies while the gamecontroller's aim flag is set, so exactly one
 		// gamecontroller must exist in the scene.
 		state = (gamecontroller)FindObjectOfType (typeof(gamecontroller));
-		rotationY = transform.eulerAngles.x;
-		rotationZ = transform.eulerAngles.y;
+		rotationX = transform.eulerAngles.x;
+		rotationY = transform.eulerAngles.y;
 		// Euler angles come back as 0 to 360. Values above 45 are shifted negative so the clamp
 		// works, for example 350 becomes -10.
+		if (rotationX > 45) {
+			rotationX = rotationX - 360;
+		}
 		if (rotationY > 45) {
 			rotationY = rotationY - 360;
-		}
-		if (rotationZ > 45) {
-			rotationZ = rotationZ - 360;
 		}
 	}
 	
@@ -66,12 +66,12 @@ public class rotate : MonoBehaviour {
 				// Get finger movement since the last frame in viewport space
 				Vector3 touchDeltaPosition = MainCamera.ScreenToViewportPoint(Input.GetTouch(0).deltaPosition);
 				
-				rotationZ += touchDeltaPosition.x * turnSpeed;
-				rotationZ = Mathf.Clamp(rotationZ, -45f, 45f);
-				rotationY += - touchDeltaPosition.y * turnSpeed;
+				rotationY += touchDeltaPosition.x * turnSpeed;
+				rotationY = Mathf.Clamp(rotationY, -45f, 45f);
+				rotationX += - touchDeltaPosition.y * turnSpeed;
 				// Pitch is clamped from -45 to 20 and yaw from -45 to 45.
-				rotationY = Mathf.Clamp(rotationY, -45f, 20f);
-				transform.localEulerAngles = new Vector3(rotationY , rotationZ, transform.localEulerAngles.z);
+				rotationX = Mathf.Clamp(rotationX, -45f, 20f);
+				transform.localEulerAngles = new Vector3(rotationX , rotationY, transform.localEulerAngles.z);
 			}	
 		} 
 		if (isPanning) {
